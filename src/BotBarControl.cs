@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BotBarControl : MonoBehaviour
+{
+    public static bool animationPlaying;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelSelectUIController : MonoBehaviour
+{
+    public static bool animationPlaying;
+}
