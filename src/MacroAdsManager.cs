@@ -285,6 +285,10 @@ public class MacroAdsManager : MonoBehaviour
 
         if (!NoAds)
         {
+            if (IsBannerOnScreen)
+            {
+                bannerRect = new Rect(0, 0, banner.GetWidthInPixels(), banner.GetHeightInPixels());
+            }
         }
 
         return bannerRect;
@@ -380,8 +384,9 @@ public class MacroAdsManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The loading screen covers the wait for a loaded ad, and that wait has no timeout. Both flags
-    /// are reset before Show so an earlier ad's result cannot leak into this one.
+    /// The loading screen covers the wait for a loaded ad, which also ends when the load fails and
+    /// the flow ends as incomplete. Both flags are reset before Show so an earlier ad's result
+    /// cannot leak into this one.
     /// </summary>
     private IEnumerator ShowAdmobRewarded(Action OnAdComplete, Action OnAdIncomplete)
     {
@@ -397,7 +402,7 @@ public class MacroAdsManager : MonoBehaviour
         RewardedHidden = false;
         RewardedCompleted = false;
         SceneLoader.Instance.ShowLoadingScreen(true);
-        yield return new WaitUntil(() => { return rewarded.IsLoaded(); });
+        yield return new WaitUntil(() => { return rewarded.IsLoaded() || RewardedHidden; });
 
         rewarded.Show();
         yield return new WaitUntil(() => RewardedHidden);
@@ -428,6 +433,7 @@ public class MacroAdsManager : MonoBehaviour
     private void HandleOnBannerLoaded(object sender, EventArgs args)
     {
         // A freshly loaded banner is hidden at once. It appears only through ShowBanner.
+        IsBannerLoaded = true;
         HideBanner();
     }
 
