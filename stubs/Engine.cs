@@ -310,7 +310,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Destroys every object and forgets the scenes, the services' state and the time.
+        /// Destroys every object and forgets the scenes, the services' state and the time scale.
         /// </summary>
         public static void Reset()
         {
