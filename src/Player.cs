@@ -63,7 +63,7 @@ public class Player
         }
         inventory = new Inventory(bolsas);
 
-        Equipation e = new Equipation();
+        Equipation e = new Equipation(false);
         e.SetCamiseta(PlayerPrefs.GetString("Camiseta", e.GetCamiseta()), PlayerPrefs.GetInt("TierCamiseta", e.GetTierCamiseta()), PlayerPrefs.GetInt("BonusCamiseta", e.GetBonusCamiseta()), false);
         e.SetPantalon(PlayerPrefs.GetString("Pantalon", e.GetPantalones()), PlayerPrefs.GetInt("TierPantalon", e.GetTierPantalones()), PlayerPrefs.GetInt("BonusPantalon", e.GetBonusPantalon()), false);
         e.SetBotas(PlayerPrefs.GetString("Botas", e.GetBotas()), PlayerPrefs.GetString("Calcetines", e.GetCalcetines()), PlayerPrefs.GetInt("TierBotas", e.GetTierBotas()), PlayerPrefs.GetInt("BonusBotas", e.GetBonusBotas()), false);
