@@ -66,6 +66,8 @@ public class Equipation
         bonifBotas = other.bonifBotas;
         bonifGuantes = other.bonifGuantes;
 
+        currentSkin = other.currentSkin;
+
         CalculateBonus();
     }
     /// <summary>

@@ -214,6 +214,7 @@ public class MacroAdsManager : MonoBehaviour
                 if (banner != null)
                 {
                     IsBannerOnScreen = true;
+                    bannerShowRequested = true;
                     banner.Show();
                 }
                 else
@@ -242,6 +243,7 @@ public class MacroAdsManager : MonoBehaviour
                 banner.Show();
                 OnCallback();
                 IsBannerOnScreen = true;
+                bannerShowRequested = true;
 
                 if (onBannerShown != null)
                 {
@@ -432,9 +434,13 @@ public class MacroAdsManager : MonoBehaviour
     //BANNER
     private void HandleOnBannerLoaded(object sender, EventArgs args)
     {
-        // A freshly loaded banner is hidden at once. It appears only through ShowBanner.
+        // A freshly loaded banner is hidden at once, unless a show was asked for while it loaded.
+        // It appears only through ShowBanner.
         IsBannerLoaded = true;
-        HideBanner();
+        if (!bannerShowRequested)
+        {
+            HideBanner();
+        }
     }
 
     private void HandleOnBannerOpened(object sender, EventArgs args)

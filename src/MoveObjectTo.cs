@@ -67,9 +67,11 @@ public class MoveObjectTo : MonoBehaviour
 
         if (scaleAndShrink && animationToWait != null) 
         {
-            // Waits for the animation to start and then to finish. Waiting only for it to stop
-            // would pass at once if it had not begun.
-            yield return new WaitUntil(() => { return animationToWait.isPlaying; });
+            // Waits for the animation to start, for at most 3 seconds, and then to finish. Waiting
+            // only for it to stop would pass at once if it had not begun; waiting for it to start
+            // with no limit would never end if it had already played.
+            float initWait = Time.time;
+            yield return new WaitUntil(() => { return animationToWait.isPlaying || (Time.time - initWait) >= 3.0f; });
             yield return new WaitWhile(() => { return animationToWait.isPlaying; });
         }
 

@@ -119,9 +119,9 @@ public class PanelAbrirBolsas : MonoBehaviour
 
         do
         {
-            // A rate of 8 per second finishes in about 1/8 s. The panel flies from the button to
-            // its resting place while growing from zero scale.
-            lerp += Time.deltaTime * 8;
+            // A rate of openWindowSpeed per second (8 finishes in about 1/8 s). The panel flies
+            // from the button to its resting place while growing from zero scale.
+            lerp += Time.deltaTime * openWindowSpeed;
             transform.position = Vector3.Lerp(botonAbrirPanel.position, destination, lerp);
             transform.localScale = Vector3.Lerp(Vector3.zero, Vector3.one, lerp);
 

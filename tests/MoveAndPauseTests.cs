@@ -43,6 +43,23 @@ public class MoveAndPauseTests : WorldTest
     }
 
     [Fact]
+    public void AGrowingBagStillFliesWhenTheTrainingAnimationHasAlreadyEnded()
+    {
+        Start("Home");
+        new GameObject("Entrenamiento").AddComponent<Animation>().Play();
+        Engine.RunFrames(60);
+        GameObject bolsa = new GameObject("BolsaEntrenamiento");
+        MoveObjectTo move = bolsa.AddComponent<MoveObjectTo>();
+        move.scaleAndShrink = true;
+        move.speed = 2;
+        move.SetDestination(Engine.FindAny("BotBar"));
+
+        Engine.RunFrames(300);
+
+        Assert.True(bolsa == null);
+    }
+
+    [Fact]
     public void PauseTogglesTimeScaleAndItsImage()
     {
         Start("Home");
