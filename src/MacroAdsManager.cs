@@ -214,7 +214,6 @@ public class MacroAdsManager : MonoBehaviour
                 if (banner != null)
                 {
                     IsBannerOnScreen = true;
-                    bannerShowRequested = true;
                     banner.Show();
                 }
                 else
@@ -243,7 +242,6 @@ public class MacroAdsManager : MonoBehaviour
                 banner.Show();
                 OnCallback();
                 IsBannerOnScreen = true;
-                bannerShowRequested = true;
 
                 if (onBannerShown != null)
                 {
@@ -434,10 +432,10 @@ public class MacroAdsManager : MonoBehaviour
     //BANNER
     private void HandleOnBannerLoaded(object sender, EventArgs args)
     {
-        // A freshly loaded banner is hidden at once, unless a show was asked for while it loaded.
-        // It appears only through ShowBanner.
+        // A freshly loaded banner is hidden at once, unless it was shown while it loaded. It
+        // appears only through ShowBanner.
         IsBannerLoaded = true;
-        if (!bannerShowRequested)
+        if (!IsBannerOnScreen)
         {
             HideBanner();
         }
