@@ -26,7 +26,7 @@ public class MoveObjectTo : MonoBehaviour
     public bool botbarControl;
 
     private Vector3 maxScaleBolsa = new Vector3(6, 6, 6);
-    private Vector3 minScaleBolsa = new Vector3(1, 1, 1);
+    private Vector3 minScaleBolsa = Vector3.one;
 
     void Start()
     {

@@ -131,7 +131,7 @@ public class PanelAbrirBolsas : MonoBehaviour
 
         // The last step can overshoot 1, so the final position and scale are set exactly.
         transform.position = destination;
-        transform.localScale = new Vector3(1, 1, 1);
+        transform.localScale = Vector3.one;
     }
 
     public void CloseAbrirBolsasPanel()
