@@ -319,8 +319,7 @@ public class Equipation
         bool sameSet = false;
         // Compares the second path segment of each part, so every path needs at least one '/'.
         // Socks are not compared. The default kit gives "crimson" for all four parts.
-        string[] text = Camiseta.Split('/');
-        string nameSet = text[1];
+        string nameSet = Camiseta.Split('/')[1];
 
         if(nameSet==Pantalon.Split('/')[1] && nameSet==Guantes.Split('/')[1] && nameSet == Botas.Split('/')[1])
         {

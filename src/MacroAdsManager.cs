@@ -506,8 +506,7 @@ public class MacroAdsManager : MonoBehaviour
             return;
         }
 
-        AdSize adSize = AdSize.Banner;
-        banner = new BannerView(bannerId, adSize, AdPosition.Bottom);
+        banner = new BannerView(bannerId, AdSize.Banner, AdPosition.Bottom);
         banner.OnAdClosed += HandleOnBannerClosed;
         banner.OnAdLoaded += HandleOnBannerLoaded;
         banner.OnAdOpening += HandleOnBannerOpened;
