@@ -115,12 +115,12 @@ public class Equipation
     
     public override string ToString()
     {
-        string aux = Camiseta+", "+ tierCamiseta + ", "+ bonifCamiseta;
-        aux += "\n" + Pantalon+", "+tierPantalon;
-        aux += "\n" + Calcetines;
-        aux += "\n" + Botas;
-        aux += "\n" + Guantes + ", " + tierGuantes;
-        return aux;
+        string description = Camiseta+", "+ tierCamiseta + ", "+ bonifCamiseta;
+        description += "\n" + Pantalon+", "+tierPantalon;
+        description += "\n" + Calcetines;
+        description += "\n" + Botas;
+        description += "\n" + Guantes + ", " + tierGuantes;
+        return description;
     }
 
     /// <summary>

@@ -141,11 +141,11 @@ public class PanelAbrirBolsas : MonoBehaviour
 
     private IEnumerator CloseAbrirBolsasPanelCoroutine()
     {
-        Animation aux = GetComponent<Animation>();
-        aux.Play();
+        Animation closingAnimation = GetComponent<Animation>();
+        closingAnimation.Play();
         // The banner comes back and the panel is deactivated only after the closing animation
         // ends.
-        yield return new WaitWhile(() => { return aux.isPlaying; });
+        yield return new WaitWhile(() => { return closingAnimation.isPlaying; });
         MacroAdsManager.Instance.ShowBanner();
 
         transform.parent.gameObject.SetActive(false);
